@@ -46,7 +46,7 @@ public static class Program
 		{
 				switch (word [0]) {
 				case "load":
-						int index = Array.FindIndex (Scenes.list, s => s.name == word [1]);
+						int index = Engine.Index (word [1]);
 						if (index < 0 && !int.TryParse (word [1], out index) || index < 0 || index >= Scenes.list.Length)
 								return "no scene " + word [1];
 						Engine.Load (index);
@@ -100,8 +100,8 @@ public static class Program
 				List<string> lines = new List<string> ();
 				foreach (GameObject g in Engine.scene.Where (g => g.activeInHierarchy)) {
 						string about = PathOf (g.transform) + string.Format (" ({0:0.##}, {1:0.##})", g.transform.position.x, g.transform.position.y);
-						if (g.GetComponent<Text> () != null)
-								about += " \"" + g.GetComponent<Text> ().text + "\"";
+						if (g.GetComponent<Text> () is Text text)
+								about += " \"" + text.text + "\"";
 						if (g.GetComponent<Image> () is Image image)
 								about += " " + image.sprite?.name + (image.color.a > 0 ? string.Format (" colour {0},{1},{2},{3}", image.color.r, image.color.g, image.color.b, image.color.a) : "");
 						if (g.GetComponent<MeshRenderer> () is MeshRenderer mesh)

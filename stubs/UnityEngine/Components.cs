@@ -39,7 +39,7 @@ public class ParticleSystem : Component
 {
 		float duration = 1, played;
 
-		public bool isStopped { get { return played >= duration; } }
+		public bool isStopped { get { return played >= duration - 0.0001f; } }
 
 		void Update ()
 		{
