@@ -62,6 +62,7 @@ public class GM : MonoBehaviour
 				menu = transform.Find ("/UI/PauseButton/PauseBG/Menu").GetComponent<Button> ();
 				mainMenu = transform.Find ("/UI/PauseButton/PauseBG/MainMenu").GetComponent<Button> ();
 				audio = GetComponent<AudioSource> ();
+				Bg = audio;
 
 				// All panels start hidden, and only button presses or CheckGameOver show them.
 				pauseBG.transform.gameObject.SetActive (false);
@@ -80,6 +81,7 @@ public class GM : MonoBehaviour
 				menu2.onClick.AddListener (() => BackToStartMenu ());
 				mainMenu2.onClick.AddListener (() => ToStartMenu ());
 				next.onClick.AddListener (() => Next ());
+				retry1.onClick.AddListener (() => Retry ());
 
 				musicSprite = musicButton.GetComponent<Image> ().sprite;
 				soundSprite = effectsButton.GetComponent<Image> ().sprite;
@@ -310,6 +312,9 @@ public class GM : MonoBehaviour
 		//при нажатии на кнопку паузы
 		public void PausePress ()
 		{
+				// Nothing pauses once the You Won or Game Over panel shows.
+				if (youWon.transform.gameObject.activeInHierarchy || gameOver.transform.gameObject.activeInHierarchy)
+						return;
 				pauseBG.transform.gameObject.SetActive (true);
 				// The lives text is hidden while paused and shown again in Resume.
 				Time.timeScale = 0;

@@ -98,6 +98,9 @@ public class JobTests
 				Assert.Null (Find ("GameOver"));
 				Assert.Equal ("Music", Image ("/UI/PauseButton/PauseBG/Music").sprite.name);
 				Assert.Equal ("Disabled", Image ("/UI/PauseButton/PauseBG/Sound").sprite.name);
+				PlayerPrefs.SetInt ("BackGroundMusic", 0);
+				PlayerPrefs.SetInt ("LevelAudio", 1);
+				Assert.Equal ("scene Level1\nsound: play Music\n", Do ("load Level1"));
 		}
 
 		[Fact]
@@ -195,6 +198,15 @@ public class JobTests
 				Assert.NotNull (Find ("GameOver"));
 				Assert.Equal (0, Time.timeScale);
 				Assert.Equal (0, PlayerPrefs.GetInt ("LoadedLevel"));
+				Do ("key Escape");
+				Do ("frames 1");
+				Do ("key Escape");
+				Do ("frames 60");
+				Assert.Null (Find ("Paddle"));
+				Assert.Equal (0, Time.timeScale);
+				Do ("click /UI/GameOver/Retry");
+				Assert.Contains ("scene Level1", Do ("frames 1"));
+				Assert.Equal (1, Time.timeScale);
 		}
 
 		[Fact]
