@@ -19,7 +19,7 @@ public class PowerUp : MonoBehaviour
 				// current material stays.
 				Material material = mList.Find (a => a.name == pType.ToString ());
 				if (material != null) {
-						mRenderer.material = (Material)material;
+						mRenderer.material = material;
 				}
 		}
 	
