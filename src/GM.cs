@@ -101,8 +101,8 @@ public class GM : MonoBehaviour
 						effectsButton.GetComponent<Image> ().sprite = Disabled;
 				}
 
-				int isMory = PlayerPrefs.GetInt ("BackGroundMusic");
-				if (isMory == 1) {
+				int isMusicOn = PlayerPrefs.GetInt ("BackGroundMusic");
+				if (isMusicOn == 1) {
 						musicButton.GetComponent<Image> ().sprite = musicSprite;
 				} else {
 						musicButton.GetComponent<Image> ().sprite = Disabled;
